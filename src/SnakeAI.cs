@@ -92,6 +92,7 @@ public class SnakeAI : MonoBehaviour
             Invoke("walldeath", 5);
 
             wall = other.gameObject;
+            hitwall = true;
 
 
         }
