@@ -6,6 +6,14 @@ using static Play;
 
 public class GameTests
 {
+    static GameObject Boss(float x)
+    {
+        GameObject boss = Child(null, "Boss");
+        boss.SetActive(true);
+        boss.transform.position = new Vector3(x, -3.5f, 0);
+        return boss;
+    }
+
     [Fact]
     public void ShieldDrainsWhileHeldRegainsAndTakesDroppingsAndBossShots()
     {
@@ -167,9 +175,7 @@ public class GameTests
     public void BossFiresThreeShotsCallsFiveBirdsThenCharges()
     {
         Lane();
-        GameObject boss = Child(null, "Boss");
-        boss.SetActive(true);
-        boss.transform.position = new Vector3(40, -3.5f, 0);
+        GameObject boss = Boss(40);
         Engine.Run(15.2f);
         Assert.Equal(3, Count("BossShot(Clone)"));
         string log = Output(() => Engine.Run(10));
@@ -184,9 +190,7 @@ public class GameTests
     public void BulletsPushTheBossBackAndItsTouchCostsFifty()
     {
         Player player = Lane();
-        GameObject boss = Child(null, "Boss");
-        boss.SetActive(true);
-        boss.transform.position = new Vector3(4, -3.5f, 0);
+        GameObject boss = Boss(4);
         Engine.Run(Frame);
         Spawn("bullet", 4, -3.5f);
         Engine.Run(2 * Frame);
@@ -201,9 +205,7 @@ public class GameTests
     public void BossAtZeroRetreatsAndTheWinSceneLoadsFourSecondsLater()
     {
         Lane();
-        GameObject boss = Child(null, "Boss");
-        boss.SetActive(true);
-        boss.transform.position = new Vector3(20, -3.5f, 0);
+        GameObject boss = Boss(20);
         Engine.Run(Frame);
         boss.GetComponent<BossAI>().health = 0;
         Engine.Run(3.9f);

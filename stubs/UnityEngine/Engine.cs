@@ -101,6 +101,7 @@ namespace UnityEngine
                 Physics.Step((float)fixedStep);
             }
             Wake(objects);
+            // Start once, before the first Update, and only for an enabled behaviour.
             Message("Start", b => !b.started && (b.started = true));
             Message("Update", b => b.started);
             for (Timer t; (t = timers.Where(x => x.due <= time + 1e-9).OrderBy(x => x.due).FirstOrDefault()) != null;)
