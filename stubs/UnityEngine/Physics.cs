@@ -80,6 +80,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider2D> colliders = Colliders();
+            List<Collider2D> grounds = colliders.Where(c => !c.isTrigger && !c.GetComponent<Rigidbody2D>()).ToList();
             foreach (Rigidbody2D body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody2D>()).ToList())
             {
                 if (!body || body.constraints == RigidbodyConstraints2D.FreezeAll)
@@ -89,7 +90,11 @@ namespace UnityEngine
                 body.velocity.y += gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
                 Collider2D box = body.GetComponent<Collider2D>();
-                foreach (Collider2D ground in colliders.Where(c => box && !box.isTrigger && !c.isTrigger && !c.GetComponent<Rigidbody2D>()))
+                if (!box || box.isTrigger)
+                {
+                    continue;
+                }
+                foreach (Collider2D ground in grounds)
                 {
                     float x = Math.Min(box.max.x, ground.max.x) - Math.Max(box.min.x, ground.min.x);
                     float y = Math.Min(box.max.y, ground.max.y) - Math.Max(box.min.y, ground.min.y);
