@@ -154,9 +154,13 @@ public class Player : MonoBehaviour
         // and it calls air() again every frame while the button is held.
         if(bloackair && Input.GetKey(KeyCode.Mouse1))
         {
-            Rigidbody2D rd = block.GetComponent<Rigidbody2D>();
-            rd.velocity = Vector2.up * -25;
-            block.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            // A block already destroyed, by time or by an enemy, has nothing left to slam.
+            if (block)
+            {
+                Rigidbody2D rd = block.GetComponent<Rigidbody2D>();
+                rd.velocity = Vector2.up * -25;
+                block.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            }
            Invoke("air", 0.2f);
 
 
@@ -202,10 +206,10 @@ public class Player : MonoBehaviour
 
     void regensheild()
     {
-        // The check happens before adding, so the shield can reach 110.
+        // The gain stops at maxsheild.
         if(sheild <= 100)
         {
-            sheild += 10;
+            sheild = Mathf.Min(sheild + 10, maxsheild);
         }
 
     }

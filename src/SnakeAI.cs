@@ -52,14 +52,17 @@ public class SnakeAI : MonoBehaviour
             speed = maxspeed;
         }
 
-        // Stays in the scene 0.2 seconds so the death sound can start before the object is
-        // removed.
+        // Stays in the scene 0.2 seconds more. The death sound plays once, where the snake died,
+        // so removing the snake doesn't cut it off.
         if(health < 1)
         {
             hitwall = false;
             Destroy(gameObject, 0.2f);
-            source.clip = MoleDeath;
-            source.Play();
+            if (source.clip != MoleDeath)
+            {
+                source.clip = MoleDeath;
+                AudioSource.PlayClipAtPoint(MoleDeath, transform.position);
+            }
 
         }
     }
@@ -116,6 +119,14 @@ public class SnakeAI : MonoBehaviour
             Debug.Log("Hello?");
             
 
+        }
+
+        if (other.tag == "Player")
+        {
+            // The player has moved on: stop biting and walk after it again.
+            CancelInvoke("bite");
+            reachedgoal = false;
+            once = false;
         }
     }
 

@@ -57,6 +57,17 @@ public class wormAI : MonoBehaviour
         
     }
 
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.tag == "Player")
+        {
+            // The player has moved on: stop biting and crawl after it again.
+            CancelInvoke("bite");
+            reachedgoal = false;
+            once = false;
+        }
+    }
+
     void bite()
     {
         GameObject target = GameObject.FindGameObjectWithTag("Player");

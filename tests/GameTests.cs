@@ -74,6 +74,18 @@ public class GameTests
         Assert.False(block);
         Engine.Run(0.5f);
         Assert.True(snake.transform.position.x < x);
+
+        // A block that goes before it is slammed leaves the button free to throw the next one.
+        Engine.Press(KeyCode.Mouse1);
+        Engine.Run(0.3f);
+        Engine.Release(KeyCode.Mouse1);
+        Engine.Run(5.1f);
+        Assert.Equal(0, Count("wall(Clone)"));
+        Engine.Press(KeyCode.Mouse1);
+        Engine.Run(0.5f);
+        Engine.Release(KeyCode.Mouse1);
+        Engine.Run(Frame);
+        Assert.Equal(1, Count("wall(Clone)"));
     }
 
     [Fact]
@@ -106,6 +118,11 @@ public class GameTests
         Assert.Equal(80, player.health);
         Engine.Run(1);
         Assert.Equal(60, player.health);
+        // The player walks on: the snake lets go and follows.
+        player.transform.position = new Vector3(-6, -4, 0);
+        Engine.Run(1.5f);
+        Assert.Equal(60, player.health);
+        Assert.True(snake.transform.position.x < 0);
         Spawn("Snake", 37.5f, -4);
         Assert.Contains("Sound: hiss", Output(() => Engine.Run(0.5f)));
         snake.health = 0;
@@ -125,6 +142,10 @@ public class GameTests
         Assert.Equal(100, player.health);
         Engine.Run(1);
         Assert.Equal(85, player.health);
+        player.transform.position = new Vector3(-6, -4, 0);
+        Engine.Run(1.5f);
+        Assert.Equal(85, player.health);
+        Assert.True(worm.transform.position.x < 0);
     }
 
     [Fact]

@@ -81,6 +81,7 @@ namespace UnityEngine
 
         public void Play() => PlayOneShot(clip, 1);
         public void PlayOneShot(AudioClip clip, float volumeScale) => Console.WriteLine("Sound: " + clip?.name);
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Console.WriteLine("Sound: " + clip.name);
     }
 
     public class Animator : Behaviour

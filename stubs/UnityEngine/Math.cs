@@ -208,6 +208,7 @@ namespace UnityEngine
 
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Min(float a, float b) => Math.Min(a, b);
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Random

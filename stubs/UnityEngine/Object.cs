@@ -94,7 +94,9 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        /// <summary>As in the engine, a destroyed object can't be asked for its parts.</summary>
+        public T GetComponent<T>() => destroyed ? throw new MissingReferenceException($"The object '{name}' has been destroyed.")
+            : components.OfType<T>().FirstOrDefault();
 
         public T AddComponent<T>() where T : Component
         {
@@ -110,6 +112,13 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
     }
 
     public class Component : Object
