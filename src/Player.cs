@@ -5,8 +5,8 @@ public class Player : MonoBehaviour
 {
     public const int maxhealth = 100;
     public const int maxsheild = 100;
-    public int health = 100;
-    public int sheild = 100;
+    public int health = maxhealth;
+    public int sheild = maxsheild;
     float intervalre = 0.2f;
     public Slider healthbar;
     public Slider sheildbar;
@@ -46,9 +46,9 @@ public class Player : MonoBehaviour
     {
 
         weapon.text = "Weapon: " + weaponslot;
-        // Both bars are set to a maximum of 100 to match maxhealth and maxsheild.
-        sheildbar.value = sheild; sheildbar.maxValue = 100;
-        healthbar.value = health; healthbar.maxValue = 100;
+        // Both bars run up to the player's maxima.
+        sheildbar.value = sheild; sheildbar.maxValue = maxsheild;
+        healthbar.value = health; healthbar.maxValue = maxhealth;
 
         
             if (charging)
@@ -207,7 +207,7 @@ public class Player : MonoBehaviour
     void regensheild()
     {
         // The gain stops at maxsheild.
-        if(sheild <= 100)
+        if(sheild <= maxsheild)
         {
             sheild = Mathf.Min(sheild + 10, maxsheild);
         }
