@@ -32,42 +32,37 @@ public class Bullet : MonoBehaviour
         // returns null and the health change throws.
         if(other.tag == "snake")
         {
-            GameObject target = other.gameObject;
-            SnakeAI tgt = target.GetComponent<SnakeAI>();
-            tgt.health -= damage;
+            SnakeAI target = other.GetComponent<SnakeAI>();
+            target.health -= damage;
             // The bullet is destroyed on its first matching hit, so one hit deals damage once.
             Destroy(gameObject);
         }
         if (other.tag == "bird")
         {
-            GameObject target = other.gameObject;
-            BirdAI tgt = target.GetComponent<BirdAI>();
-            tgt.health -= damage;
+            BirdAI target = other.GetComponent<BirdAI>();
+            target.health -= damage;
             Destroy(gameObject);
         }
 
         if (other.tag == "worm")
         {
-            GameObject target = other.gameObject;
-            wormAI tgt = target.GetComponent<wormAI>();
-            tgt.health -= damage;
+            wormAI target = other.GetComponent<wormAI>();
+            target.health -= damage;
             Destroy(gameObject);
         }
 
         if (other.tag == "diver")
         {
-            GameObject target = other.gameObject;
-            BirdAI2 tgt = target.GetComponent<BirdAI2>();
-            tgt.health -= damage;
+            BirdAI2 target = other.GetComponent<BirdAI2>();
+            target.health -= damage;
             Destroy(gameObject);
         }
 
         // With the default damage of 10, the boss's 1000 health takes 100 hits.
         if (other.tag == "Boss")
         {
-            GameObject target = other.gameObject;
-            BossAI tgt = target.GetComponent<BossAI>();
-            tgt.health -= damage;
+            BossAI target = other.GetComponent<BossAI>();
+            target.health -= damage;
             Destroy(gameObject);
         }
     }

@@ -55,8 +55,7 @@ public class Homing : MonoBehaviour
         // it can touch more birds in that time.
         if (other.tag == "bird")
         {
-            GameObject target = other.gameObject;
-            BirdAI bird = target.GetComponent<BirdAI>();
+            BirdAI bird = other.GetComponent<BirdAI>();
 
             bird.health -= damage;
             Destroy(gameObject, 0.2f);
