@@ -170,10 +170,9 @@ public class Panel : MonoBehaviour
             {
                 GameObject[] enemy = GameObject.FindGameObjectsWithTag("snake");
                 GameObject[] enemy2 = GameObject.FindGameObjectsWithTag("bird");
-                GameObject[] enemy3 = GameObject.FindGameObjectsWithTag("worm");
                 m = enemy.Length;
-                // Day 4 ends only when no snake- or bird-tagged enemies remain; worms are counted
-                // but not checked here.
+                // Day 4 ends only when no snake- or bird-tagged enemies remain; worms are not
+                // checked here.
                 if (enemy.Length < 1 && enemy2.Length < 1)
                 {
                     day++;
@@ -259,33 +258,33 @@ public class Panel : MonoBehaviour
         work = true;
     }
 
-    void snake(Transform a)
+    void snake(Transform spawnpoint)
     {
-        Instantiate(Snake, a.position, Quaternion.identity);
+        Instantiate(Snake, spawnpoint.position, Quaternion.identity);
     }
-    void snake2(Transform a)
+    void snake2(Transform spawnpoint)
     {
-        Instantiate(Snake2, a.position, Quaternion.identity);
+        Instantiate(Snake2, spawnpoint.position, Quaternion.identity);
     }
-    void mole(Transform a)
+    void mole(Transform spawnpoint)
     {
-        Instantiate(worm, a.position, Quaternion.identity);
+        Instantiate(worm, spawnpoint.position, Quaternion.identity);
     }
-    void bird(Transform a)
+    void bird(Transform spawnpoint)
     {
-        Instantiate(Bird, a.position, Quaternion.identity);
+        Instantiate(Bird, spawnpoint.position, Quaternion.identity);
     }
-    void bird2(Transform a)
+    void bird2(Transform spawnpoint)
     {
-        Instantiate(Bird2, a.position, Quaternion.identity);
+        Instantiate(Bird2, spawnpoint.position, Quaternion.identity);
     }
-    void diver(Transform a)
+    void diver(Transform spawnpoint)
     {
-        Instantiate(Diver, a.position, Quaternion.identity);
+        Instantiate(Diver, spawnpoint.position, Quaternion.identity);
     }
-    void wormer(Transform a)
+    void wormer(Transform spawnpoint)
     {
-        Instantiate(worm2, a.position, Quaternion.identity);
+        Instantiate(worm2, spawnpoint.position, Quaternion.identity);
     }
 
 }
